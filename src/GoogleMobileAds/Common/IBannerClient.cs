@@ -1,0 +1,26 @@
+using System;
+
+
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Platform side of a banner: create it with a unit id, size and position, then load, show,
+    /// hide or destroy it. State changes arrive as events.
+    /// </summary>
+    internal interface IBannerClient
+    {
+        event EventHandler<EventArgs> OnAdLoaded;
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        event EventHandler<EventArgs> OnAdOpening;
+        event EventHandler<EventArgs> OnAdClosed;
+        event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position);
+        void LoadAd(AdRequest request);
+        void ShowBannerView();
+        void HideBannerView();
+        void DestroyBannerView();
+    }
+}
