@@ -22,7 +22,7 @@ namespace Com.Google.Android.Gms.Games.Stats
         /// <summary>
         /// forceReload asks for a fresh load. The result arrives later through a PendingResult.
         /// </summary>
-        Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient apiClient, bool forceReload);
+        Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResult> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient apiClient, bool forceReload);
     }
 
     /// <summary>
