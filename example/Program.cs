@@ -59,20 +59,20 @@ public static class Host
 
 	/// <summary>
 	/// The landing plane sits at the parked plane's pose; the main camera starts away from Cam1 and
-	/// the cube, and the cube is near Cam1. planecollision is made before failScript, which reads the
-	/// crash flag that planecollision acts on.
+	/// the cube, and the cube is near Cam1. cameras and failScript are made before the scripts that
+	/// read the flags they clear, as Unity leaves the order open; DefaultExecutionOrder sets it.
 	/// </summary>
 	static void Level1 ()
 	{
 		Script<LevelManager> ("LevelManager");
 		Script<GameManager> ("GameManager");
-		Script<TriggerScript> ("LandingPlane");
 		Script<cameras> ("cameras");
+		Script<TriggerScript> ("LandingPlane");
 		Script<CompleteScript> ("ParkingZone", ("m", Asset (typeof (Material), "ParkingZone m")), ("timer", 60f), ("Coins", 50));
 		Find ("Park").GetComponent<Image> ().fillAmount = 0;
 		Script<CanvasManager> ("CanvasManager");
-		Script<planecollision> ("plane1").gameObject.AddComponent<MeshRenderer> ();
 		Script<failScript> ("Plane1");
+		Script<planecollision> ("plane1").gameObject.AddComponent<MeshRenderer> ();
 		Find ("plane1").transform.parent = Find ("Plane1").transform;
 		Find ("PlaneCube").AddComponent<Rigidbody> ();
 		Script<PlaneMovement> ("PlaneMovement");

@@ -2,6 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+// Updates before cameras, which clears skipAnimBool in its own Update.
+[DefaultExecutionOrder (-1)]
 public class TriggerScript : MonoBehaviour {
 
 	public GameObject LandingPlane, Plane1,pause1,pause2;

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+// Updates before failScript, which clears PlaneCrash in its own Update.
+[DefaultExecutionOrder (-1)]
 public class planecollision : MonoBehaviour {
 	public static bool PlaneCrash;
 	public GameObject m;

@@ -68,7 +68,7 @@ namespace UnityEngine
 				Debug.Log ("Loaded scene " + index + " " + scene);
 				scenes[index].build ();
 				Wake ();
-				foreach (var m in components.OfType<MonoBehaviour> ().ToList ())
+				foreach (var m in Scripts ())
 					Begin (m);
 			}
 		}
@@ -86,10 +86,18 @@ namespace UnityEngine
 
 		static void Wake ()
 		{
-			foreach (var m in components.OfType<MonoBehaviour> ().Where (m => !m.awoken && m.gameObject.activeInHierarchy).ToList ()) {
+			foreach (var m in Scripts ().Where (m => !m.awoken && m.gameObject.activeInHierarchy)) {
 				m.awoken = true;
 				Call (m, "Awake");
 			}
+		}
+
+		/// <summary>
+		/// The scripts in the order they are called: by DefaultExecutionOrder, then as they were added.
+		/// </summary>
+		static List<MonoBehaviour> Scripts ()
+		{
+			return components.OfType<MonoBehaviour> ().OrderBy (m => m.GetType ().GetCustomAttribute<DefaultExecutionOrder> ()?.order ?? 0).ToList ();
 		}
 
 		public static void Frame ()
@@ -100,7 +108,7 @@ namespace UnityEngine
 			if (Time.timeScale > 0)
 				foreach (var (target, col) in inside.ToList ())
 					Send (target, "OnTriggerStay", col);
-			foreach (var m in components.OfType<MonoBehaviour> ().ToList ())
+			foreach (var m in Scripts ())
 				if (Begin (m))
 					Call (m, "Update");
 			Resume (false);
@@ -178,6 +186,12 @@ namespace UnityEngine
 	}
 
 	public class SerializeField : Attribute { }
+
+	public class DefaultExecutionOrder : Attribute
+	{
+		public readonly int order;
+		public DefaultExecutionOrder (int order) { this.order = order; }
+	}
 
 	public class Object
 	{
