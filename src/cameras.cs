@@ -60,9 +60,9 @@ public class cameras : MonoBehaviour {
 			Cam2.transform.Translate (new Vector3 (1f, 0, 0) * 25 * Time.deltaTime);
 		}
 
-		// Cam1Position stays true until reset, so a new switchCamera coroutine starts on every
-		// frame it holds.
+		// Cam1Position is cleared as the move starts, so one switchCamera coroutine runs per move.
 		if (Cam1Position == true) {
+			Cam1Position = false;
 			StartCoroutine(switchCamera());
 
 		}

@@ -54,6 +54,8 @@ public class LevelTests : Play
 		Assert.True (On ("Plane1") && On ("Cam2") && CompleteScript.startBool);
 		Assert.False (On ("LandingPlane") || On ("main_Camera"));
 		Assert.True (Host.Find ("main_Camera").transform.position == Host.Find ("Cam2").transform.position);
+		Run ("click onRestart", "wait 4.5", "click skipAnimation", "wait 1");
+		Assert.True (Host.Find ("main_Camera").transform.position == Host.Find ("Cam2").transform.position);
 	}
 
 	[Fact]
