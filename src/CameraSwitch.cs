@@ -30,12 +30,12 @@ public class CameraSwitch : MonoBehaviour {
 		if (currentCameraIndex < cameras.Length ) {
 			
 			cameras[currentCameraIndex].gameObject.SetActive (true);
-			cameras[0].gameObject.SetActive (false);
+			cameras[currentCameraIndex - 1].gameObject.SetActive (false);
 		} else {
 			currentCameraIndex = 0 ;
 			cameras[currentCameraIndex].gameObject.SetActive (true);
-			// On wrap, camera 1 is the one switched off.
-			cameras[currentCameraIndex + 1 ].gameObject.SetActive (false);
+			// On wrap, the last camera is the one switched off.
+			cameras[cameras.Length - 1].gameObject.SetActive (false);
 		}
 	
 	}

@@ -240,6 +240,14 @@ public class LevelTests : Play
 		Assert.Equal ((false, true), (On ("cameras[0]"), On ("cameras[1]")));
 		Run ("click Change");
 		Assert.Equal ((true, false), (On ("cameras[0]"), On ("cameras[1]")));
+		var cameraSwitch = Get<CameraSwitch> ("CameraSwitch");
+		cameraSwitch.cameras = cameraSwitch.cameras.Append (new GameObject ("cameras[2]").AddComponent<Camera> ()).ToArray ();
+		Host.Find ("cameras[2]").SetActive (false);
+		foreach (var on in new[] { 1, 2, 0 }) {
+			Run ("click Change");
+			for (int i = 0; i < 3; i++)
+				Assert.Equal (i == on, On ("cameras[" + i + "]"));
+		}
 	}
 
 	[Fact]
