@@ -36,24 +36,29 @@ public class inviteFriends : MonoBehaviour
 		byte[] dataToSave = screenTexture.EncodeToPNG();
 		string destination = Path.Combine(Application.persistentDataPath,System.DateTime.Now.ToString("image")+".png");
 		File.WriteAllBytes(destination, dataToSave);
+		Destroy (screenTexture);
+		Destroy (image);
 
 		// Outside the editor, the saved file is shared through an Android ACTION_SEND intent with
 		// a file URI, a message and a subject.
-		if(!Application.isEditor){
-			AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
-			AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
-			intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-			AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse","file://"+destination);
-			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);  
-			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "Come, Compete with me and Beat my High Score \nAirplane Parking 3D\nhttps://play.google.com/store/apps/details?id=com.airplane.sim.park.extrem.apps"); 
-			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"),"Can you do that?"); 
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+		try {
+			if(!Application.isEditor){
+				AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+				AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+				intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+				AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+				AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse","file://"+destination);
+				intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);  
+				intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "Come, Compete with me and Beat my High Score \nAirplane Parking 3D\nhttps://play.google.com/store/apps/details?id=com.airplane.sim.park.extrem.apps"); 
+				intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"),"Can you do that?"); 
+				intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
-			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");     
-			currentActivity.Call("startActivity", intentObject);
+				AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+				AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");     
+				currentActivity.Call("startActivity", intentObject);
+			}
+		} finally {
+			isProcessing = false;
 		}
-		isProcessing = false;
 	}
 }

@@ -287,7 +287,7 @@ public class LevelTests : Play
 		Assert.Contains ("setAction(android.intent.action.SEND)", said);
 		Assert.Contains ("putExtra(android.intent.extra.STREAM, android.net.Uri.parse(file://" + png + "))", said);
 		Assert.Contains ("putExtra(android.intent.extra.SUBJECT, Can you do that?)", said);
-		Assert.Contains ("setType(image/jpeg)", said);
+		Assert.Contains ("setType(image/png)", said);
 		Run ("click shareScreenshot", "wait 0.02");
 		Assert.Equal (1, Count (Said (), "startActivity"));
 	}
