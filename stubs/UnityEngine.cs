@@ -68,7 +68,7 @@ namespace UnityEngine
 				Debug.Log ("Loaded scene " + index + " " + scene);
 				scenes[index].build ();
 				Wake ();
-				foreach (var m in Scripts ())
+				foreach (var m in components.OfType<MonoBehaviour> ().ToList ())
 					Begin (m);
 			}
 		}
@@ -86,18 +86,10 @@ namespace UnityEngine
 
 		static void Wake ()
 		{
-			foreach (var m in Scripts ().Where (m => !m.awoken && m.gameObject.activeInHierarchy)) {
+			foreach (var m in components.OfType<MonoBehaviour> ().Where (m => !m.awoken && m.gameObject.activeInHierarchy).ToList ()) {
 				m.awoken = true;
 				Call (m, "Awake");
 			}
-		}
-
-		/// <summary>
-		/// The scripts in the order they are called: by DefaultExecutionOrder, then as they were added.
-		/// </summary>
-		static List<MonoBehaviour> Scripts ()
-		{
-			return components.OfType<MonoBehaviour> ().OrderBy (m => m.GetType ().GetCustomAttribute<DefaultExecutionOrder> ()?.order ?? 0).ToList ();
 		}
 
 		public static void Frame ()
@@ -108,7 +100,7 @@ namespace UnityEngine
 			if (Time.timeScale > 0)
 				foreach (var (target, col) in inside.ToList ())
 					Send (target, "OnTriggerStay", col);
-			foreach (var m in Scripts ())
+			foreach (var m in components.OfType<MonoBehaviour> ().ToList ())
 				if (Begin (m))
 					Call (m, "Update");
 			Resume (false);
@@ -254,9 +246,13 @@ namespace UnityEngine
 			var c = (Component)Activator.CreateInstance (type);
 			c.gameObject = this;
 			components.Add (c);
-			Engine.components.Add (c);
+			// Kept in the order scripts are called: by DefaultExecutionOrder, then as they were added.
+			var order = Order (c);
+			Engine.components.Insert (Engine.components.FindLastIndex (k => Order (k) <= order) + 1, c);
 			return c;
 		}
+
+		static int Order (Component c) { return c.GetType ().GetCustomAttribute<DefaultExecutionOrder> ()?.order ?? 0; }
 
 		public T GetComponent<T> () { return components.OfType<T> ().FirstOrDefault (); }
 
