@@ -269,7 +269,7 @@ public class CompleteScript : MonoBehaviour {
 
 		yield return new WaitForSeconds (5f);
 		CompletPanel.SetActive (true);
-		StartCoroutine(adsFuncSuccesss());
+		StartCoroutine(adsFuncSuccess());
 
 		admob.Admob.Instance ().removeBanner("gamePlay");
 		admob.Admob.Instance().showBannerRelative(admob.AdSize.IABBanner,admob.AdPosition.BOTTOM_CENTER,0,"cmplt");
@@ -320,7 +320,7 @@ public class CompleteScript : MonoBehaviour {
 		yield return null;
 	}
 	
-	IEnumerator adsFuncSuccesss()
+	IEnumerator adsFuncSuccess()
 	{
 		yield return new WaitForSeconds (2f);
 		if (adbool && PlayerPrefs.GetInt ("ads1") != 1) {
