@@ -10,7 +10,7 @@ public class cameras : MonoBehaviour {
 
 	public GameObject main_Camera, Cam1,Cam2, PlaneCube,pauseButton,cube;
 	public static bool Cam1Position , Cam2Position ;
-	bool Cam3Bool;
+	bool cutToCam2Bool;
 	public static bool skipAnimBool;
 	public static bool EndCam;
 	public float distance1;
@@ -21,7 +21,7 @@ public class cameras : MonoBehaviour {
 		Cam1Position = false;
 		Cam2Position = false;
 		Cam2.SetActive (false);
-		Cam3Bool = false;
+		cutToCam2Bool = false;
 
 		main_Camera.SetActive (true);
 	
@@ -39,8 +39,7 @@ public class cameras : MonoBehaviour {
 
             Cam1Position = false;
             Cam2Position = true;
-            Cam1Position = false;
-            Cam3Bool = true;
+            cutToCam2Bool = true;
             cube.SetActive(false);
         }
 
@@ -87,8 +86,8 @@ public class cameras : MonoBehaviour {
 		}
 
 
-		if (Cam3Bool == true) {
-			StartCoroutine (Cammm ());
+		if (cutToCam2Bool == true) {
+			StartCoroutine (cutToCam2 ());
 		}
 	}
 
@@ -119,7 +118,7 @@ public class cameras : MonoBehaviour {
 	/// <summary>
 	/// Same easing toward Cam2, with progress rising 2 per second, so about half a second.
 	/// </summary>
-	IEnumerator switchC(){
+	IEnumerator switchToCam2(){
 		float animSpeed = 2f;
 		Vector3 pos = main_Camera.transform.position;
 		Quaternion rot = main_Camera.transform.rotation;
@@ -144,14 +143,14 @@ public class cameras : MonoBehaviour {
 	/// <summary>
 	/// After one second, cuts from the main camera to Cam2.
 	/// </summary>
-	IEnumerator Cammm(){
+	IEnumerator cutToCam2(){
 
 		yield return new WaitForSeconds (1);
 		Cam2.SetActive (true);
 		main_Camera.SetActive (false);
 		Cam2Position = false;
 		Cam1Position = false;
-		Cam3Bool = true;
+		cutToCam2Bool = true;
 		yield return null;
 	}
 }
