@@ -121,56 +121,56 @@ public class LevelSelection : MonoBehaviour
 
 	/// <summary>
 	/// Waits 4 seconds while the loading panel and banner stay on screen, then stores the chosen
-	/// level and loads scene index 3. For any a outside 1 to 10 it stores nothing and loads
+	/// level and loads scene index 3. For any lvl outside 1 to 10 it stores nothing and loads
 	/// nothing.
 	/// </summary>
-	public IEnumerator Load(int a) {
+	public IEnumerator Load(int lvl) {
 		yield return new WaitForSeconds(4f);
-		if (a == 1) {
+		if (lvl == 1) {
 			PlayerPrefs.SetInt ("level", 1);
 			Application.LoadLevel (3);
 		}
 
-		if (a == 2) {
+		if (lvl == 2) {
 			PlayerPrefs.SetInt ("level", 2);
 			Application.LoadLevel (3);
 		}
 
-		if (a == 3) {
+		if (lvl == 3) {
 			PlayerPrefs.SetInt ("level", 3);
 			Application.LoadLevel (3);
 		}
 
-		if (a == 4) {
+		if (lvl == 4) {
 			PlayerPrefs.SetInt ("level", 4);
 			Application.LoadLevel (3);
 		}
 
-		if (a == 5) {
+		if (lvl == 5) {
 			PlayerPrefs.SetInt ("level", 5);
 			Application.LoadLevel (3);
 		}
 
-		if (a == 6) {
+		if (lvl == 6) {
 			PlayerPrefs.SetInt ("level", 6);
 			Application.LoadLevel (3);
 		}
 
-		if (a == 7) {
+		if (lvl == 7) {
 			PlayerPrefs.SetInt ("level", 7);
 			Application.LoadLevel (3);
 		}
-		if (a == 8) {
+		if (lvl == 8) {
 			PlayerPrefs.SetInt ("level", 8);
 			Application.LoadLevel (3);
 		}
 
-		if (a == 9) {
+		if (lvl == 9) {
 			PlayerPrefs.SetInt ("level", 9);
 			Application.LoadLevel (3);
 		}
 
-		if (a == 10) {
+		if (lvl == 10) {
 			PlayerPrefs.SetInt ("level", 10);
 			Application.LoadLevel (3);
 		}
