@@ -15,7 +15,7 @@ public class MainMenu : MonoBehaviour {
 	public GameObject settingsPanel , StorePanel , rateUsPanel ;
 	public GameObject SoundOn , SoundOff , loadingPanel , removeAds ;
 	public float timer;
-	private bool loadAd,once,once1, adbool;
+	private bool loadAd,loadingBannerOnce,mainBannerOnce, adbool;
 
 
 
@@ -23,8 +23,8 @@ public class MainMenu : MonoBehaviour {
 	void Start () {
 
 		loadAd = true;
-		once = true;
-		once1 = true;
+		loadingBannerOnce = true;
+		mainBannerOnce = true;
 	    adbool = true;
 
 		// Length of the loading phase in seconds; Update counts it down by Time.deltaTime.
@@ -78,10 +78,11 @@ public class MainMenu : MonoBehaviour {
 
 		if (timer > 0) {
 		
-			// once and once1 make each banner request happen a single time instead of every frame.
-			if (once) {
+			// loadingBannerOnce and mainBannerOnce make each banner request happen a single time
+			// instead of every frame.
+			if (loadingBannerOnce) {
                 admob.Admob.Instance().showBannerRelative(admob.AdSize.MediumRectangle, admob.AdPosition.BOTTOM_LEFT, 0, "loading");
-                once = false;
+                loadingBannerOnce = false;
 			}
 
 			// MainClicked is cleared once the ad shows, so each time it is set gives at most one
@@ -95,9 +96,9 @@ public class MainMenu : MonoBehaviour {
 		}
 
 		if (timer <= 0) {
-			if (once1) {
+			if (mainBannerOnce) {
                 admob.Admob.Instance().showBannerRelative(admob.AdSize.MediumRectangle, admob.AdPosition.BOTTOM_LEFT, 0, "Main");
-                once1 = false;
+                mainBannerOnce = false;
 			}
 			 
             admob.Admob.Instance().removeBanner("loading");
