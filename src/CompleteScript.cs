@@ -353,7 +353,7 @@ public void postScore(int score)
 
 	// Nothing is posted unless the local user is signed in.
 	if (Social.localUser.authenticated) {
-			Social.ReportScore(score,"YOUR_LEADERBOARD_ID", (bool success) => {
+			Social.ReportScore(score,GPGSIds.leaderboard_crazy_flying_pilot, (bool success) => {
 					// handle success or failure
 					if (success) {
 						UnityEngine.Debug.Log ("Score post Success");
