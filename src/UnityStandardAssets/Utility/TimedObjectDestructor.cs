@@ -1,6 +1,5 @@
 using UnityEngine.UI;
 using UnityEngine;
-using UnityStandardAssets.Utility;
 
 namespace UnityStandardAssets.Utility
 {
